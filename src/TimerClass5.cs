@@ -131,8 +131,7 @@ public class TimerClass5 : MonoBehaviour
 		{
 			// Set to 1 on every pass so the timeout branch below stays off while this panel is up.
 			myTimer = 1f;
-			// The key includes a leading space, so any reader must use the same string.
-			PlayerPrefs.SetInt (" Level3Completed", 1);
+			PlayerPrefs.SetInt ("Level3Completed", 1);
 			// OnGUI runs several times per frame, and once keeps this write to one per scene load.
 			if (once == true) 
 			{
