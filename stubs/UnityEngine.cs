@@ -35,7 +35,6 @@ namespace UnityEngine
 		public MonoBehaviour AddComponent(Type type)
 		{
 			var script = (MonoBehaviour)Activator.CreateInstance(type);
-			script.name = name;
 			Engine.scripts.Add(script);
 			return script;
 		}

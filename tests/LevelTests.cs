@@ -23,6 +23,13 @@ public class LevelTests
 		Engine.log.Clear();
 	}
 
+	// The clock runs out in the next frame.
+	static void RunOut()
+	{
+		Program.Run("set myTimer 0.01");
+		Program.Run("wait 0.02");
+	}
+
 	// One frame with a click in the middle of the button drawn with that style.
 	static void Click(string button)
 	{
@@ -116,7 +123,7 @@ public class LevelTests
 	{
 		Play(n);
 		Program.Run("set Score.haha true");
-		Program.Run("set myTimer 0.01");
+		RunOut();
 		Program.Run("wait 1");
 		Assert.True(Drawn("texture levelfail") && Drawn("button 10") && Drawn("button 9"));
 		Assert.True((bool)Field("GameOver_bool"));
@@ -128,7 +135,7 @@ public class LevelTests
 
 		Play(n);
 		Program.Run("set Status5.died " + died[n - 3]);
-		Program.Run("set myTimer 0.01");
+		RunOut();
 		Program.Run("wait 1");
 		Assert.False(Drawn("texture levelfail"));
 		Assert.False((bool)Field("GameOver_bool"));
@@ -138,8 +145,7 @@ public class LevelTests
 	public void RetryLoadsTheSameSceneAfresh(int n)
 	{
 		Play(n);
-		Program.Run("set myTimer 0.01");
-		Program.Run("wait 0.02");
+		RunOut();
 		Click("button 10");
 		Assert.True((bool)Field("levelRestart"));
 		Assert.Equal(n, Application.loadedLevel);
@@ -154,8 +160,7 @@ public class LevelTests
 	public void MenuLoadsSceneZero(int n)
 	{
 		Play(n);
-		Program.Run("set myTimer 0.01");
-		Program.Run("wait 0.02");
+		RunOut();
 		Click("button 9");
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.True(Program.ended);
