@@ -168,7 +168,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum AndroidActivityIndicatorStyle { DontShow, Large, InversedLarge, Small, InversedSmall }
+	public enum AndroidActivityIndicatorStyle { DontShow, Large }
 
 	public static class Handheld
 	{
