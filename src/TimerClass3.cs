@@ -78,7 +78,7 @@ public class TimerClass3 : MonoBehaviour
 		}
 		// The clock stands still while Score.isPausee is true.
 		if (Score.isPausee == false) {
-			myTimer -= Time.deltaTime;
+			myTimer = Mathf.Max(myTimer - Time.deltaTime, 0f);
 		}
 		isInMyTimer = true;
 

@@ -77,7 +77,7 @@ public class TimerClass4 : MonoBehaviour
 		}
 		// The countdown pauses while Score.isPausee is true.
 		if (Score.isPausee == false) {
-			myTimer -= Time.deltaTime;
+			myTimer = Mathf.Max(myTimer - Time.deltaTime, 0f);
 		}
 		isInMyTimer = true;
 

@@ -78,7 +78,7 @@ public class TimerClass5 : MonoBehaviour
 		}
 		// The timer holds while Score.isPausee is true.
 		if (Score.isPausee == false) {
-			myTimer -= Time.deltaTime;
+			myTimer = Mathf.Max(myTimer - Time.deltaTime, 0f);
 		}
 		isInMyTimer = true;
 

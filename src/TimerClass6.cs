@@ -68,7 +68,7 @@ public class TimerClass6  : MonoBehaviour
 			Invoke("lateaye",2);
 		}
 		if(!Score.isPausee){
-			myTimer -= Time.deltaTime;
+			myTimer = Mathf.Max(myTimer - Time.deltaTime, 0);
 		}
 		isInMyTimer = true;		
 		// The cast applies before the division, so this is integer math. At 125.37 seconds it

@@ -68,7 +68,7 @@ public class TimerClass7  : MonoBehaviour
 			Invoke("lateaye",2);
 		}
 		if(!Score.isPausee){
-			myTimer -= Time.deltaTime;
+			myTimer = Mathf.Max(myTimer - Time.deltaTime, 0);
 		}
 		isInMyTimer = true;		
 		// The cast binds before the division, so the math is integer. At 75.5 seconds this gives 1

@@ -67,7 +67,7 @@ public class TimerClass8  : MonoBehaviour
 			Invoke("lateaye",2);
 		}
 		if(!Score.isPausee){
-			myTimer -= Time.deltaTime;
+			myTimer = Mathf.Max(myTimer - Time.deltaTime, 0);
 		}
 		isInMyTimer = true;		
 		// The cast applies before the division, so the math is integer. At 200.25 seconds this

@@ -96,6 +96,14 @@ namespace UnityEngine
 		public static float deltaTime;
 	}
 
+	public static class Mathf
+	{
+		public static float Max(float a, float b)
+		{
+			return a > b ? a : b;
+		}
+	}
+
 	public enum KeyCode { Z }
 
 	public static class Input

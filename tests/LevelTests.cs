@@ -129,6 +129,7 @@ public class LevelTests
 		Assert.True((bool)Field("GameOver_bool"));
 		Assert.False(Score.haha);
 		Assert.Equal(0f, (float)Field("myTimer"));
+		Assert.True(Drawn("label \"00:00:00\""));
 		Assert.Equal(1, Logged("saved Intestritial = 1"));
 		Assert.True(Program.cam.activeSelf);
 		Assert.False(Program.player.activeSelf);
