@@ -231,7 +231,7 @@ public class TimerClass3 : MonoBehaviour
 	void load()
 	{
 		PlayerPrefs.SetInt ("LevelSel2", 2);
-		Load ();
+		ShowLoadingIndicator ();
 		// Goes to the next scene by build index.
 		Application.LoadLevel (Application.loadedLevel + 1);
 
@@ -239,7 +239,7 @@ public class TimerClass3 : MonoBehaviour
 	void lateaye(){
 		next = true;
 	}
-	private void Load()
+	private void ShowLoadingIndicator()
 	{
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 		Handheld.StartActivityIndicator();

@@ -225,7 +225,7 @@ public class TimerClass4 : MonoBehaviour
 	void load()
 	{
 		PlayerPrefs.SetInt ("LevelSel3", 3);
-		Load ();
+		ShowLoadingIndicator ();
 		// Then the next scene in build order loads.
 		Application.LoadLevel (Application.loadedLevel + 1);
 
@@ -233,7 +233,7 @@ public class TimerClass4 : MonoBehaviour
 	void lateaye(){
 		next = true;
 	}
-	private void Load()
+	private void ShowLoadingIndicator()
 	{
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 		Handheld.StartActivityIndicator();

@@ -224,14 +224,14 @@ public class TimerClass5 : MonoBehaviour
 	void load()
 	{
 		PlayerPrefs.SetInt ("LevelSel4", 4);
-		Load ();
+		ShowLoadingIndicator ();
 		Application.LoadLevel (Application.loadedLevel + 1);
 
 	}
 	void lateaye(){
 		next = true;
 	}
-	private void Load()
+	private void ShowLoadingIndicator()
 	{
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 		Handheld.StartActivityIndicator();

@@ -192,7 +192,7 @@ public class TimerClass6  : MonoBehaviour
 		PlayerPrefs.SetInt ("LevelSel5", 5);
 
 		// The indicator starts before the load call so that it is visible during the load.
-		Load();
+		ShowLoadingIndicator();
 		// Moves to the next scene in build order.
 		Application.LoadLevel( Application.loadedLevel + 1);
 	}
@@ -200,7 +200,7 @@ public class TimerClass6  : MonoBehaviour
 	{
 		next =true;
 	}
-	void Load(){
+	void ShowLoadingIndicator(){
 		Handheld.SetActivityIndicatorStyle(UnityEngine.AndroidActivityIndicatorStyle.Large);
 		Handheld.StartActivityIndicator();
 	}

@@ -194,7 +194,7 @@ public class TimerClass7  : MonoBehaviour
 		PlayerPrefs.SetInt ("LevelSel6", 6);
 
 		// The indicator starts before the load call so that it shows during the load.
-		Load();
+		ShowLoadingIndicator();
 		// Loads the following scene by build index.
 		Application.LoadLevel( Application.loadedLevel + 1);
 	}
@@ -202,7 +202,7 @@ public class TimerClass7  : MonoBehaviour
 	{
 		next =true;
 	}
-	void Load(){
+	void ShowLoadingIndicator(){
 		Handheld.SetActivityIndicatorStyle(UnityEngine.AndroidActivityIndicatorStyle.Large);
 		Handheld.StartActivityIndicator();
 	}

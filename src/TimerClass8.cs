@@ -195,7 +195,7 @@ public class TimerClass8  : MonoBehaviour
 		PlayerPrefs.SetInt ("LevelSel10", 10);
 
 		// The indicator starts before the load call so that it is visible during the load.
-		Load();
+		ShowLoadingIndicator();
 		// Advances to the next scene by build index.
 		Application.LoadLevel( Application.loadedLevel + 1);
 	}
@@ -203,7 +203,7 @@ public class TimerClass8  : MonoBehaviour
 	{
 		next =true;
 	}
-	void Load(){
+	void ShowLoadingIndicator(){
 		Handheld.SetActivityIndicatorStyle(UnityEngine.AndroidActivityIndicatorStyle.Large);
 		Handheld.StartActivityIndicator();
 	}
