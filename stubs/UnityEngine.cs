@@ -100,7 +100,7 @@ namespace UnityEngine
 	{
 		public static float Max(float a, float b)
 		{
-			return a > b ? a : b;
+			return Math.Max(a, b);
 		}
 	}
 
